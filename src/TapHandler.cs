@@ -1,0 +1,50 @@
+/// Provides callback services for tap events (i.e. tap left, tap right) and return that direction
+/// to subscribing objects (e.g. Hopper)
+/// Delegate pattern used
+using UnityEngine;
+
+namespace Game {
+    /// <summary>
+    /// Turns a press into LEFT or RIGHT depending on which half of the screen it hits, and passes
+    /// that to one subscriber.
+    /// </summary>
+    public class TapHandler : MonoBehaviour {
+
+        public delegate void TapDelegate(Direction dir);
+
+        public bool ignoreUI = false;
+
+        private TapDelegate onTap;
+
+        // Use this for initialization
+        private void Start() {
+
+        }
+
+        // Update is called once per frame
+        private void Update() {
+            // each frame, for each touch, check tap and mouse position
+            // when a tap happens, respond accordingly
+            bool isPointerOverUI = false;
+
+            // A Fire1 press with no active touch makes GetTouch(0) throw.
+            if (Input.GetButtonDown("Fire1")) {
+                if (!isPointerOverUI || ignoreUI) {
+                    // getting touch position becomes problem
+                    Vector3 tapPos = Input.GetTouch(0).position;
+                    // Integer division; a tap exactly on the midpoint counts as LEFT.
+                    Direction dir = (tapPos.x <= Screen.width / 2) ? Direction.LEFT : Direction.RIGHT;
+
+                    if (onTap != null) {
+                        onTap(dir);
+                    }
+                }
+            }
+        }
+
+        public void registerTapDelegate(TapDelegate d) {
+            // Replaces any earlier subscriber; only one delegate is kept.
+            onTap = d;
+        }
+    }
+}
