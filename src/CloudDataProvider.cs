@@ -53,20 +53,18 @@ namespace Game
 
 		private void saveConfigCache (Config config)
 		{
-			// The file name is appended with no separator, so the cache sits beside the persistent
-			// data folder rather than inside it.
-			File.WriteAllText (Application.persistentDataPath + Config.name, JsonUtility.ToJson (config));
+			File.WriteAllText (Application.persistentDataPath + "/" + Config.name, JsonUtility.ToJson (config));
 			print ("Save config cache success");
 		}
 
 		private Config loadConfigCache ()
 		{
 			Config config = null;
-			if (File.Exists (Application.persistentDataPath + Config.name)) {
+			if (File.Exists (Application.persistentDataPath + "/" + Config.name)) {
 				// A cache that is unreadable or holds bad JSON is ignored and load falls back to
 				// the field defaults.
 				try {
-					string json = File.ReadAllText (Application.persistentDataPath + Config.name);
+					string json = File.ReadAllText (Application.persistentDataPath + "/" + Config.name);
 					config = JsonUtility.FromJson<Config> (json);
 					print ("Load config cache success");
 				}

@@ -1,0 +1,7 @@
+namespace Game {
+    public enum Direction {
+        LEFT,
+        RIGHT,
+        NONE
+    }
+}

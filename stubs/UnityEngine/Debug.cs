@@ -1,0 +1,11 @@
+// Stand-in for Unity's Debug: the log goes to standard output.
+using System;
+
+namespace UnityEngine;
+
+public static class Debug
+{
+    public static void Log(object message) => Console.WriteLine(message);
+
+    public static void LogException(Exception exception) => Console.WriteLine(exception.GetType().Name + ": " + exception.Message);
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's Sprite: a blank placeholder for the art.
+namespace UnityEngine;
+
+public class Sprite : Object
+{
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityException.
+namespace UnityEngine;
+
+public class UnityException : System.Exception
+{
+    public UnityException(string message) : base(message)
+    {
+    }
+}
