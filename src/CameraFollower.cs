@@ -45,10 +45,9 @@ namespace Game
 				if (linear) {
 					// Target position minus offsetY lifts the camera by 3 units with the default
 					// offset, and it is pulled 10 units back on z.
-					transform.position = Vector3.SmoothDamp (transform.position, target.transform.position - offsetY * Vector3.up - 10 * Vector3.forward, ref curVelocity, eta);
-					// This distance includes that vertical and depth offset, so it falls below
-					// 0.01 only if the target overlaps the camera.
-					if (Vector3.Distance(transform.position, target.transform.position) < 0.01f) {
+					Vector3 goal = target.transform.position - offsetY * Vector3.up - 10 * Vector3.forward;
+					transform.position = Vector3.SmoothDamp (transform.position, goal, ref curVelocity, eta);
+					if (Vector3.Distance(transform.position, goal) < 0.01f) {
 						linear = false;
 					}
 				}

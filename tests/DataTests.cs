@@ -16,12 +16,6 @@ namespace Tests {
             return local;
         }
 
-        private static void run(float seconds) {
-            for (float end = Time.time + seconds; Time.time <= end;) {
-                Engine.Step();
-            }
-        }
-
         [Fact]
         public void localRecordsSurviveARestart() {
             Fresh.start();
@@ -79,9 +73,9 @@ namespace Tests {
             float prepared = -1;
             cloud.onPrepared = () => prepared = Time.time;
             cloud.load();
-            run(0.9f);
+            Fresh.run(0.9f);
             Assert.Equal(-1, prepared);
-            run(0.3f);
+            Fresh.run(0.3f);
             Assert.InRange(prepared, 1f, 1.1f);
             Assert.Equal(3, cloud.config.adInterval);
             Assert.Contains("\"adInterval\":3", File.ReadAllText(dir + "/config.bin"));
@@ -96,7 +90,7 @@ namespace Tests {
             bool prepared = false;
             cloud.onPrepared = () => prepared = true;
             cloud.load();
-            run(1.1f);
+            Fresh.run(1.1f);
             Assert.True(prepared);
             Assert.True(cloud.config.showAds);
         }
@@ -108,7 +102,7 @@ namespace Tests {
             var first = manager(Fresh.url(dir, "remote.json"));
             Engine.Step();
             var copy = manager(Fresh.url(dir, "remote.json"));
-            run(0.1f);
+            Fresh.run(0.1f);
             Assert.Same(first, DataManager.instance);
             Assert.Equal(1, first.localData.launchCount);
             Assert.Equal(5, first.cloudData.config.minGamesForAd);

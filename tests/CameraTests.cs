@@ -1,0 +1,23 @@
+using Game;
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+    public class CameraTests {
+        [Fact]
+        public void linearGlideEndsAtTheOffsetGoalAndHandsBackToNormalFollowing() {
+            Fresh.start();
+            var follower = new GameObject("Main Camera").AddComponent<CameraFollower>();
+            var target = new GameObject("Target");
+            target.transform.position = new Vector3(2, 5, 0);
+            follower.followTarget(target, true);
+            Fresh.run(30);
+            Assert.True(Vector3.Distance(follower.transform.position, new Vector3(2, 8, -10)) < 0.01f);
+
+            // followX is off, so once the glide is over a sideways move leaves the camera be.
+            target.transform.position = new Vector3(6, 5, 0);
+            Fresh.run(1);
+            Assert.Equal(follower.transform.position.x, 2f, 0.01f);
+        }
+    }
+}
