@@ -17,7 +17,7 @@ namespace Tests {
             // followX is off, so once the glide is over a sideways move leaves the camera be.
             target.transform.position = new Vector3(6, 5, 0);
             Fresh.run(1);
-            Assert.Equal(follower.transform.position.x, 2f, 0.01f);
+            Assert.Equal(2f, follower.transform.position.x, 0.01f);
         }
     }
 }
