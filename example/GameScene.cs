@@ -77,8 +77,7 @@ namespace Example {
 
             var cam = new GameObject("Main Camera") { tag = "MainCamera" };
             cam.transform.position = hop.transform.position + new Vector3(0, 3, -10);
-            var lens = cam.AddComponent<Camera>();
-            lens.aspect = 9f / 16;
+            cam.AddComponent<Camera>().aspect = 9f / 16;
             var follower = scene.follower = cam.AddComponent<CameraFollower>();
             follower.target = hop;
             follower.followX = true;
@@ -98,7 +97,7 @@ namespace Example {
             run(0.4f);
         }
 
-        public void run(float seconds) {
+        public static void run(float seconds) {
             for (float end = Time.time + seconds; Time.time <= end;) {
                 Engine.Step();
             }

@@ -6,7 +6,7 @@ using Example;
 using Game;
 
 var scene = GameScene.build();
-scene.run(0);
+GameScene.run(0);
 Console.WriteLine(scene.status());
 for (string line; (line = Console.ReadLine()) != null;) {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -17,7 +17,7 @@ for (string line; (line = Console.ReadLine()) != null;) {
         scene.tap(words[0] == "l" ? Direction.LEFT : Direction.RIGHT);
     }
     else if (words[0] == "w" && words.Length > 1) {
-        scene.run(float.Parse(words[1], CultureInfo.InvariantCulture));
+        GameScene.run(float.Parse(words[1], CultureInfo.InvariantCulture));
     }
     Console.WriteLine(scene.status());
 }

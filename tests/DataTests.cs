@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using Example;
 using Game;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,14 @@ namespace Tests {
             local.appVersion = version;
             local.load();
             return local;
+        }
+
+        private static CloudDataProvider loadCloud(string configUrl, CloudDataProvider.PrepareCallback onPrepared) {
+            var cloud = new GameObject("Data").AddComponent<CloudDataProvider>();
+            cloud.configUrl = configUrl;
+            cloud.onPrepared = onPrepared;
+            cloud.load();
+            return cloud;
         }
 
         [Fact]
@@ -68,14 +77,11 @@ namespace Tests {
         public void cloudConfigIsFetchedCachedAndPreparedASecondLater() {
             string dir = Fresh.start();
             File.WriteAllText(dir + "/remote.json", configJson);
-            var cloud = new GameObject("Data").AddComponent<CloudDataProvider>();
-            cloud.configUrl = Fresh.url(dir, "remote.json");
             float prepared = -1;
-            cloud.onPrepared = () => prepared = Time.time;
-            cloud.load();
-            Fresh.run(0.9f);
+            var cloud = loadCloud(Fresh.url(dir, "remote.json"), () => prepared = Time.time);
+            GameScene.run(0.9f);
             Assert.Equal(-1, prepared);
-            Fresh.run(0.3f);
+            GameScene.run(0.3f);
             Assert.InRange(prepared, 1f, 1.1f);
             Assert.Equal(3, cloud.config.adInterval);
             Assert.Contains("\"adInterval\":3", File.ReadAllText(dir + "/config.bin"));
@@ -85,12 +91,9 @@ namespace Tests {
         public void failingUrlKeepsTheCachedConfigAndStillPrepares() {
             string dir = Fresh.start();
             File.WriteAllText(dir + "/config.bin", configJson);
-            var cloud = new GameObject("Data").AddComponent<CloudDataProvider>();
-            cloud.configUrl = Fresh.url(dir, "missing.json");
             bool prepared = false;
-            cloud.onPrepared = () => prepared = true;
-            cloud.load();
-            Fresh.run(1.1f);
+            var cloud = loadCloud(Fresh.url(dir, "missing.json"), () => prepared = true);
+            GameScene.run(1.1f);
             Assert.True(prepared);
             Assert.True(cloud.config.showAds);
         }
@@ -102,7 +105,7 @@ namespace Tests {
             var first = manager(Fresh.url(dir, "remote.json"));
             Engine.Step();
             var copy = manager(Fresh.url(dir, "remote.json"));
-            Fresh.run(0.1f);
+            GameScene.run(0.1f);
             Assert.Same(first, DataManager.instance);
             Assert.Equal(1, first.localData.launchCount);
             Assert.Equal(5, first.cloudData.config.minGamesForAd);

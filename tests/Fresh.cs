@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests {
     /// <summary>
-    /// An empty scene with its own data folder, its frames, and the log written while a test runs.
+    /// An empty scene with its own data folder, and the log written while a test runs.
     /// </summary>
     public static class Fresh {
         public static string start() {
@@ -23,12 +23,6 @@ namespace Tests {
 
         public static string url(string dir, string file) {
             return new Uri(Path.Combine(dir, file)).AbsoluteUri;
-        }
-
-        public static void run(float seconds) {
-            for (float end = Time.time + seconds; Time.time <= end;) {
-                Engine.Step();
-            }
         }
 
         public static StringWriter log() {

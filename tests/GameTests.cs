@@ -12,7 +12,7 @@ namespace Tests {
         private static GameScene start() {
             Fresh.start();
             var scene = GameScene.build();
-            scene.run(0);
+            GameScene.run(0);
             return scene;
         }
 
@@ -30,7 +30,7 @@ namespace Tests {
         public void tapHopsToThatSideAndScoresOnIce() {
             var scene = start();
             RowControl first = scene.startRow.nextRow;
-            scene.run(5);
+            GameScene.run(5);
             scene.tap(Direction.LEFT);
             Assert.Same(first.leftLanding, landingOf(scene.hopper));
             Assert.Equal(1, scene.game.totalHops);
@@ -48,10 +48,10 @@ namespace Tests {
             Assert.Equal(HopperControl.HopState.DROWN, scene.hopper.hopState);
             Assert.True(scene.hopper.ripple.activeSelf);
             float energy = scene.game.energyBar.energy;
-            scene.run(1.5f);
+            GameScene.run(1.5f);
             Assert.Equal(energy, scene.game.energyBar.energy);
             Assert.Equal(GameState.PLAYING, scene.game.gameState);
-            scene.run(0.2f);
+            GameScene.run(0.2f);
             Assert.Equal(GameState.GAMEOVER, scene.game.gameState);
             Assert.Contains("Drowned", log.ToString());
             Assert.Equal(1, DataManager.instance.localData.gameCount);
@@ -93,7 +93,7 @@ namespace Tests {
         public void cameraFollowsTheHopper() {
             var scene = start();
             climb(scene, 5);
-            scene.run(2);
+            GameScene.run(2);
             Vector3 camera = scene.follower.transform.position, hopper = scene.hopper.transform.position;
             Assert.Equal(hopper.y + 3, camera.y, 0.05f);
             Assert.Equal(hopper.x, camera.x, 0.05f);
@@ -144,7 +144,7 @@ namespace Tests {
             Fresh.start();
             var scene = GameScene.build();
             scene.game.themeManager.currentTheme = 2;
-            scene.run(0);
+            GameScene.run(0);
             PadControl pad = scene.startRow.rightLanding.pad;
             Theme theme = scene.game.themeManager.themes[2];
             Assert.Equal(theme.iceTopTint, pad.iceTop.color);

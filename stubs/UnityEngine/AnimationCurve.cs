@@ -1,17 +1,14 @@
 // Stand-in for Unity's AnimationCurve: linear between its keys and clamped at the ends.
 namespace UnityEngine;
 
-public class AnimationCurve
-{
+public class AnimationCurve {
     private readonly Keyframe[] keys;
 
-    public AnimationCurve(params Keyframe[] keys)
-    {
+    public AnimationCurve(params Keyframe[] keys) {
         this.keys = keys;
     }
 
-    public float Evaluate(float time)
-    {
+    public float Evaluate(float time) {
         if (time <= keys[0].time) {
             return keys[0].value;
         }

@@ -5,7 +5,6 @@ using System.IO;
 
 namespace UnityEngine;
 
-public static class Application
-{
+public static class Application {
     public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "game-data")).FullName;
 }

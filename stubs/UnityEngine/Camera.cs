@@ -3,8 +3,7 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public class Camera : Component
-{
+public class Camera : Component {
     public float orthographicSize = 5f;
     public float aspect = 1f;
 

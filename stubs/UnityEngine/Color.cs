@@ -1,15 +1,13 @@
 // Stand-in for Unity's Color: red, green, blue and alpha from 0 to 1.
 namespace UnityEngine;
 
-public struct Color
-{
+public struct Color {
     public float r;
     public float g;
     public float b;
     public float a;
 
-    public Color(float r, float g, float b, float a)
-    {
+    public Color(float r, float g, float b, float a) {
         this.r = r;
         this.g = g;
         this.b = b;

@@ -1,8 +1,7 @@
 // Stand-in for Unity's Component: a part of one GameObject.
 namespace UnityEngine;
 
-public class Component : Object
-{
+public class Component : Object {
     public GameObject gameObject { get; internal set; }
     internal bool awoken;
     internal bool started;

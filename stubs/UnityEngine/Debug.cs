@@ -3,8 +3,7 @@ using System;
 
 namespace UnityEngine;
 
-public static class Debug
-{
+public static class Debug {
     public static void Log(object message) => Console.WriteLine(message);
 
     public static void LogException(Exception exception) => Console.WriteLine(exception.GetType().Name + ": " + exception.Message);

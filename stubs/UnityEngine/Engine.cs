@@ -8,15 +8,13 @@ using System.Reflection;
 
 namespace UnityEngine;
 
-public static class Engine
-{
+public static class Engine {
     internal static readonly List<GameObject> objects = new();
     internal static readonly List<(MonoBehaviour owner, float time, string method)> invokes = new();
     private static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new();
     private static readonly HashSet<(Collider2D, Collider2D)> touching = new();
 
-    public static void Reset()
-    {
+    public static void Reset() {
         objects.Clear();
         invokes.Clear();
         routines.Clear();
@@ -25,8 +23,7 @@ public static class Engine
         Time.time = 0;
     }
 
-    public static void Step()
-    {
+    public static void Step() {
         var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
         var scripts = live.OfType<MonoBehaviour>().ToList();
         foreach (var script in scripts.Where(s => !s.awoken && s.gameObject.activeInHierarchy)) {
@@ -60,8 +57,7 @@ public static class Engine
         Time.time += Time.deltaTime;
     }
 
-    internal static void resume(MonoBehaviour owner, IEnumerator routine)
-    {
+    internal static void resume(MonoBehaviour owner, IEnumerator routine) {
         try {
             if (routine.MoveNext()) {
                 routines.Add((owner, routine));
@@ -79,8 +75,7 @@ public static class Engine
     };
 
     // Two colliders begin to touch when their centres come closer than the sum of their radii.
-    private static void collide(List<Collider2D> colliders)
-    {
+    private static void collide(List<Collider2D> colliders) {
         for (int i = 0; i < colliders.Count; i++) {
             for (int j = i + 1; j < colliders.Count; j++) {
                 Collider2D a = colliders[i], b = colliders[j];
@@ -96,15 +91,13 @@ public static class Engine
         }
     }
 
-    private static void sendAll(GameObject target, Collider2D other)
-    {
+    private static void sendAll(GameObject target, Collider2D other) {
         foreach (var script in target.components.OfType<MonoBehaviour>().ToList()) {
             send(script, "OnTriggerEnter2D", other);
         }
     }
 
-    private static void send(MonoBehaviour script, string message, params object[] args)
-    {
+    private static void send(MonoBehaviour script, string message, params object[] args) {
         MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         try {
             method?.Invoke(script, args);

@@ -5,16 +5,14 @@ using System.Linq;
 
 namespace UnityEngine;
 
-public class GameObject : Object
-{
+public class GameObject : Object {
     public string tag = "Untagged";
     public readonly Transform transform;
     public bool activeSelf = true;
     internal readonly List<Component> components = new();
     internal bool destroyed;
 
-    public GameObject(string name)
-    {
+    public GameObject(string name) {
         this.name = name;
         transform = (Transform)add(typeof(Transform));
         Engine.objects.Add(this);
@@ -28,8 +26,7 @@ public class GameObject : Object
 
     public void SetActive(bool value) => activeSelf = value;
 
-    private Component add(Type type)
-    {
+    private Component add(Type type) {
         var component = (Component)Activator.CreateInstance(type, true);
         component.gameObject = this;
         component.name = name;
@@ -37,8 +34,7 @@ public class GameObject : Object
         return component;
     }
 
-    internal GameObject copy(Dictionary<Object, Object> map, Transform parent)
-    {
+    internal GameObject copy(Dictionary<Object, Object> map, Transform parent) {
         var copy = new GameObject(name) { tag = tag, activeSelf = activeSelf };
         copy.transform.parent = parent;
         copy.transform.localPosition = transform.localPosition;
@@ -53,8 +49,7 @@ public class GameObject : Object
         return copy;
     }
 
-    internal void destroy()
-    {
+    internal void destroy() {
         destroyed = true;
         Engine.objects.Remove(this);
         foreach (var child in transform.children) {

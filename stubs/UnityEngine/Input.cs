@@ -1,8 +1,7 @@
 // Stand-in for Unity's Input: the host's Tap acts as one touch, and a Fire1 press, for one frame.
 namespace UnityEngine;
 
-public static class Input
-{
+public static class Input {
     internal static Vector2? tap;
 
     public static void Tap(Vector2 point) => tap = point;

@@ -3,8 +3,7 @@ using System.Text.Json;
 
 namespace UnityEngine;
 
-public static class JsonUtility
-{
+public static class JsonUtility {
     private static readonly JsonSerializerOptions options = new() { IncludeFields = true };
 
     public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);

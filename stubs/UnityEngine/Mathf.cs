@@ -1,8 +1,7 @@
 // Stand-in for Unity's Mathf: float maths.
 namespace UnityEngine;
 
-public static class Mathf
-{
+public static class Mathf {
     public static float Abs(float f) => System.Math.Abs(f);
 
     public static float Sqrt(float f) => System.MathF.Sqrt(f);

@@ -3,8 +3,7 @@ using System.Collections;
 
 namespace UnityEngine;
 
-public class MonoBehaviour : Component
-{
+public class MonoBehaviour : Component {
     public static void print(object message) => Debug.Log(message);
 
     public void Invoke(string methodName, float time) => Engine.invokes.Add((this, Time.time + time, methodName));

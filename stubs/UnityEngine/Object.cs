@@ -4,8 +4,7 @@ using System.Reflection;
 
 namespace UnityEngine;
 
-public class Object
-{
+public class Object {
     public string name;
 
     public override string ToString() => name + " (" + GetType().Name + ")";
@@ -14,8 +13,7 @@ public class Object
     /// Copies the object with its children and components; a field that points into the copied
     /// hierarchy points at the copy, any other keeps its target.
     /// </summary>
-    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
-    {
+    public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
         var map = new Dictionary<Object, Object>();
         GameObject copy = original.copy(map, null);
         copy.name = original.name + "(Clone)";

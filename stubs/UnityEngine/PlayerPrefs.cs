@@ -5,8 +5,7 @@ using System.Text.Json;
 
 namespace UnityEngine;
 
-public static class PlayerPrefs
-{
+public static class PlayerPrefs {
     private static string file => Path.Combine(Application.persistentDataPath, "prefs.json");
 
     public static int GetInt(string key, int defaultValue) => read().TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
@@ -19,8 +18,7 @@ public static class PlayerPrefs
 
     private static Dictionary<string, string> read() => File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new();
 
-    private static void write(string key, string value)
-    {
+    private static void write(string key, string value) {
         var prefs = read();
         prefs[key] = value;
         File.WriteAllText(file, JsonSerializer.Serialize(prefs));

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Quaternion: only the identity, as the game never rotates.
 namespace UnityEngine;
 
-public struct Quaternion
-{
+public struct Quaternion {
     public static Quaternion identity => new Quaternion();
 }

@@ -1,8 +1,7 @@
 // Stand-in for Unity's Random: the int Range excludes its maximum, as Unity's does.
 namespace UnityEngine;
 
-public static class Random
-{
+public static class Random {
     private static readonly System.Random source = new();
 
     public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)source.NextDouble() * (maxInclusive - minInclusive);

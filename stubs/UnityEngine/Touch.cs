@@ -1,7 +1,6 @@
 // Stand-in for Unity's Touch: where a finger is on the screen.
 namespace UnityEngine;
 
-public struct Touch
-{
+public struct Touch {
     public Vector2 position;
 }

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public class Transform : Component
-{
+public class Transform : Component {
     public Vector3 localPosition;
     internal readonly List<Transform> children = new();
     private Transform parentTransform;

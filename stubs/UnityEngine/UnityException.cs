@@ -1,9 +1,7 @@
 // Stand-in for Unity's UnityException.
 namespace UnityEngine;
 
-public class UnityException : System.Exception
-{
-    public UnityException(string message) : base(message)
-    {
+public class UnityException : System.Exception {
+    public UnityException(string message) : base(message) {
     }
 }

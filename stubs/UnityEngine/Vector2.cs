@@ -1,13 +1,11 @@
 // Stand-in for Unity's Vector2: a point on the screen.
 namespace UnityEngine;
 
-public struct Vector2
-{
+public struct Vector2 {
     public float x;
     public float y;
 
-    public Vector2(float x, float y)
-    {
+    public Vector2(float x, float y) {
         this.x = x;
         this.y = y;
     }

@@ -7,13 +7,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine;
 
-public class WWW
-{
+public class WWW {
     private static readonly HttpClient client = new();
     private readonly Task<string> fetch;
 
-    public WWW(string url)
-    {
+    public WWW(string url) {
         var uri = new Uri(url);
         fetch = uri.IsFile ? Task.Run(() => File.ReadAllText(uri.LocalPath)) : client.GetStringAsync(uri);
         if (uri.IsFile) {
