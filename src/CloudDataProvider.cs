@@ -27,7 +27,7 @@ namespace Game
 
 		IEnumerator readConfig (string url)
 		{
-			WWW www = new WWW (url);
+			using WWW www = new WWW (url);
 			yield return www;
 			// A transport error or missing body keeps whatever config was loaded from cache;
 			// onPrepared still fires after the delay.

@@ -87,7 +87,7 @@ namespace Game
 				bf.Binder = new GameDataBinder ();
 
 				try {
-					FileStream fileStream = File.Open (Application.persistentDataPath + "/Game1.bin", FileMode.Open);
+					using FileStream fileStream = File.Open (Application.persistentDataPath + "/Game1.bin", FileMode.Open);
 					GameDataV1 gameData = bf.Deserialize (fileStream) as GameDataV1;
 					fileStream.Close ();
 

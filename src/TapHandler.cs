@@ -27,11 +27,10 @@ namespace Game {
             // when a tap happens, respond accordingly
             bool isPointerOverUI = false;
 
-            // A Fire1 press with no active touch makes GetTouch(0) throw.
             if (Input.GetButtonDown("Fire1")) {
                 if (!isPointerOverUI || ignoreUI) {
-                    // getting touch position becomes problem
-                    Vector3 tapPos = Input.GetTouch(0).position;
+                    // A mouse click has no touch, so it takes the mouse position.
+                    Vector3 tapPos = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
                     // Integer division; a tap exactly on the midpoint counts as LEFT.
                     Direction dir = (tapPos.x <= Screen.width / 2) ? Direction.LEFT : Direction.RIGHT;
 

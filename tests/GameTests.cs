@@ -38,6 +38,12 @@ namespace Tests {
             Assert.True(first.leftLanding.pad.iceParticles.activeSelf);
             scene.tap(Direction.RIGHT);
             Assert.Same(first.nextRow.rightLanding, landingOf(scene.hopper));
+
+            // A mouse click, with no touch, hops as a tap does.
+            LandingControl at = landingOf(scene.hopper);
+            Input.Click(new Vector3(Screen.width * 3 / 4, 0, 0));
+            GameScene.run(0.4f);
+            Assert.Same(at.rightLanding, landingOf(scene.hopper));
         }
 
         [Fact]

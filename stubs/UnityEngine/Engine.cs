@@ -20,6 +20,7 @@ public static class Engine {
         routines.Clear();
         touching.Clear();
         Input.tap = null;
+        Input.clicked = false;
         Time.time = 0;
     }
 
@@ -54,6 +55,7 @@ public static class Engine {
             send(script, "LateUpdate");
         }
         Input.tap = null;
+        Input.clicked = false;
         Time.time += Time.deltaTime;
     }
 

@@ -1,12 +1,23 @@
-// Stand-in for Unity's Input: the host's Tap acts as one touch, and a Fire1 press, for one frame.
+// Stand-in for Unity's Input: the host's Tap acts as one touch, and its Click as a mouse click at
+// mousePosition; either is a Fire1 press, for one frame.
 namespace UnityEngine;
 
 public static class Input {
     internal static Vector2? tap;
+    internal static bool clicked;
 
     public static void Tap(Vector2 point) => tap = point;
 
-    public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" && tap != null;
+    public static void Click(Vector3 point) {
+        mousePosition = point;
+        clicked = true;
+    }
+
+    public static Vector3 mousePosition { get; private set; }
+
+    public static int touchCount => tap != null ? 1 : 0;
+
+    public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" && (tap != null || clicked);
 
     public static Touch GetTouch(int index) => new Touch { position = tap ?? throw new UnityException("Index out of bounds.") };
 }

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine;
 
-public class WWW {
+public class WWW : IDisposable {
     private static readonly HttpClient client = new();
     private readonly Task<string> fetch;
 
@@ -24,4 +24,8 @@ public class WWW {
     public string text => fetch.IsCompletedSuccessfully ? fetch.Result : null;
 
     public string error => fetch.IsFaulted ? fetch.Exception.InnerException.Message : null;
+
+    // The shared client holds the connections, so a request has nothing of its own to release.
+    public void Dispose() {
+    }
 }
