@@ -20,7 +20,7 @@ public static class Engine {
         routines.Clear();
         touching.Clear();
         Input.tap = null;
-        Input.clicked = false;
+        Input.click = null;
         Time.time = 0;
     }
 
@@ -55,7 +55,7 @@ public static class Engine {
             send(script, "LateUpdate");
         }
         Input.tap = null;
-        Input.clicked = false;
+        Input.click = null;
         Time.time += Time.deltaTime;
     }
 
