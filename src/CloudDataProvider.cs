@@ -68,7 +68,7 @@ namespace Game
 					config = JsonUtility.FromJson<Config> (json);
 					print ("Load config cache success");
 				}
-				catch (Exception e) {
+				catch (Exception) {
 
 				}
 			}
