@@ -63,8 +63,7 @@ namespace Game {
             curLanding = startLanding;
             hopState = HopState.STAND;
 
-			TapHandler th = GetComponent<TapHandler>();
-			th.registerTapDelegate(onTap);
+			GetComponent<TapHandler>().registerTapDelegate(onTap);
         }
 
         // Update is called once per frame
