@@ -89,7 +89,6 @@ namespace Game
 				try {
 					using FileStream fileStream = File.Open (Application.persistentDataPath + "/Game1.bin", FileMode.Open);
 					GameDataV1 gameData = bf.Deserialize (fileStream) as GameDataV1;
-					fileStream.Close ();
 
 					// A file that fails its hash check is ignored silently, keeping the in-memory
 					// defaults.
